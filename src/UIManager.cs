@@ -112,6 +112,12 @@ public class UIManager : MonoBehaviour
     }
     void ForInvokeFailPanel()
     {
+        // A failed shot counts once, when its panel opens; later calls find the panel open.
+        if (!FailPanel.activeSelf)
+        {
+            ScoreManager.instance.UpdateTotalFails();
+            total_fail_value.text = PlayerPrefs.GetInt("total_fails").ToString("#,#");
+        }
         FailPanel.SetActive(true);
        
     }

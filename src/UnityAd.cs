@@ -27,13 +27,15 @@ public class UnityAd : MonoBehaviour
     public void ShowAd()
     {
         // The count is stored in PlayerPrefs, so it survives restarts. With ad_time 3, calls go 0,
-        // 1, 2, 3, then back to 0 only when the video placement is ready.
+        // 1, 2, 3, then the video ad shows and the count goes back to 0, only when the placement is
+        // ready.
         if(PlayerPrefs.HasKey("adcount"))
         {
             if(PlayerPrefs.GetInt("adcount") == ad_time)
             {
                 if(Advertisement.IsReady("video"))
                 {
+                    Advertisement.Show("video");
                     PlayerPrefs.SetInt("adcount",0);
                 }
     
