@@ -90,15 +90,13 @@ public class GameController : MonoBehaviour
 
                 Ball_Instance.transform.LookAt(MousePos);
                 // Aiming still happens after the kick, but only the first swipe schedules the kick
-                // sequence.
-                if (!isKicked)
+                // sequence; a swipe while the kick is pending schedules no second one.
+                if (!isKicked && !IsInvoking("kickBall"))
                 {
                     // Animation starts now, sound at 0.4 s and impulse at 0.75 s so the ball
                     // leaves as the foot lands.
                     Invoke("PlayerKick", 0f);
                     Invoke("playSoundKick", 0.4f);
-                    // isKicked is set only when kickBall runs, so a second swipe within 0.75 s
-                    // schedules a second kick.
                     Invoke("kickBall", 0.75f);
                 }
             }

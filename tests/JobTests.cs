@@ -131,6 +131,15 @@ public class JobTests
     }
 
     [Fact]
+    public void Job7_SecondSwipeBeforeTheKickKicksNoMore()
+    {
+        Run("end Intro", "click A_Position", Shot, "wait 0.3", Shot, "wait 1");
+        Assert.Equal(1, Count("SoccerPlayer plays Penalty Kick"));
+        Assert.Equal(1, Count("sound KickSound 0.2"));
+        Assert.InRange(BallVelocity.magnitude, 9.999f, 19.001f);
+    }
+
+    [Fact]
     public void Job7_TapOf15PixelsDoesNotKick()
     {
         Run("end Intro", "click A_Position", "swipe 900 200 909 212", "wait 1");

@@ -17,11 +17,13 @@ namespace UnityEngine
         public static string scene;
         public static bool quit;
         static double time;
-        static readonly List<(double due, Object owner, Action act)> timers = new List<(double, Object, Action)>();
+        static readonly List<(double due, Object owner, Action act, string method)> timers = new List<(double, Object, Action, string)>();
 
         public static void Say(string line) => Console.WriteLine(line);
 
-        internal static void After(float seconds, Object owner, Action act) => timers.Add((time + seconds, owner, act));
+        internal static void After(float seconds, Object owner, Action act, string method = null) => timers.Add((time + seconds, owner, act, method));
+
+        internal static bool Pending(Object owner, string method) => timers.Any(t => t.owner == owner && t.method == method);
 
         /// <summary>Calls a method of a script by name, as Unity does; what it throws is printed.</summary>
         public static void Call(object target, string method, params object[] args)
@@ -160,7 +162,8 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void Invoke(string methodName, float time) => Engine.After(time, this, () => Engine.Call(this, methodName));
+        public void Invoke(string methodName, float time) => Engine.After(time, this, () => Engine.Call(this, methodName), methodName);
+        public bool IsInvoking(string methodName) => Engine.Pending(this, methodName);
         public static void print(object message) => Debug.Log(message);
     }
 
