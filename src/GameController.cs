@@ -122,7 +122,7 @@ public class GameController : MonoBehaviour
         // in the scene.
         if (Penalty)
         {
-            Ball_Instance = Instantiate(Ball_Prefab, Ball_Prefab.transform.position, transform.rotation) as GameObject;
+            Ball_Instance = Instantiate(Ball_Prefab, Ball_Prefab.transform.position, transform.rotation);
             
         }
         else

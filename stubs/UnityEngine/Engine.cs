@@ -87,9 +87,9 @@ namespace UnityEngine
         }
 
         /// <summary>Copies a GameObject, with its components and their field values, into the scene.</summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var from = (GameObject)original;
+            var from = original as GameObject;
             var copy = new GameObject(from.name + "(Clone)") { tag = from.tag };
             foreach (var c in from.components.Where(c => !(c is Transform)))
             {
@@ -100,7 +100,7 @@ namespace UnityEngine
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Engine.Wake(copy);
-            return copy;
+            return copy as T;
         }
     }
 
