@@ -40,7 +40,7 @@ public class MenuManager : MonoBehaviour
     {
     }
 
-    #region clicksound
+    #region Load Levels
     /********************Load Levels*************************/
     public void A_Position()
     {
