@@ -116,7 +116,7 @@ public class MenuManager : MonoBehaviour
         update_result_info.text = "UPDATE NAME SUCCESSFULLY";
         // Any text is stored, including an empty string, which still makes HasKey true in
         // UIManager.
-        PlayerPrefs.SetString("player_name", player_name.text.ToString());
+        PlayerPrefs.SetString("player_name", player_name.text);
     }
     #endregion
 #region Exit
