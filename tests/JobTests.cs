@@ -1,5 +1,5 @@
-// The jobs of ../shared/jobs.md, one test each, and the cases that their rules rest on, driven
-// through the example's scenes and typed commands over the scripts of src/.
+// What a player does, one test each, and the cases that its rules rest on, driven through the
+// example's scenes and typed commands over the scripts of src/.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -39,7 +39,7 @@ public class JobTests
     static Animator Keeper => GoalKeeperColision.instance.GoalKeeperAnim.GetComponent<Animator>();
 
     [Fact]
-    public void Job1_IntroEndLoadsMainMenu()
+    public void IntroEndLoadsMainMenu()
     {
         Assert.Equal("Intro", Scene);
         Run("end Intro");
@@ -47,7 +47,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job2_LevelButtonsLoadTheirScenes()
+    public void LevelButtonsLoadTheirScenes()
     {
         Run("end Intro");
         foreach (var p in "A B1 B2 C D1 D2 D3 D4 E1 E2".Split())
@@ -61,7 +61,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job3_PlayerNameIsSavedAndShown()
+    public void PlayerNameIsSavedAndShown()
     {
         Run("end Intro");
         var menu = All<MenuManager>().First();
@@ -78,7 +78,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job4_PremiumMessagePlaysThenHides()
+    public void PremiumMessagePlaysThenHides()
     {
         Run("end Intro", "click LoadPaidMessage_Panel");
         var message = All<MenuManager>().First().ProMessageOnly;
@@ -88,7 +88,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job5_BuyOpensTheStoreThenQuits()
+    public void BuyOpensTheStoreThenQuits()
     {
         Run("end Intro", "click Open_BUY_URL");
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.SelreRex.europenaltyfreekick\nquit\n", output.ToString());
@@ -98,7 +98,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job6_KickSceneStarts()
+    public void KickSceneStarts()
     {
         Run("end Intro", "click A_Position", "wait 0.4");
         Assert.Equal(0, Count("sound Coitrongtai 0.5"));
@@ -115,7 +115,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_SwipeKicksTowardItsEnd()
+    public void SwipeKicksTowardItsEnd()
     {
         Run("end Intro", "click A_Position", Shot);
         Assert.False(UI.handpointguide.activeSelf);
@@ -131,7 +131,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_SecondSwipeBeforeTheKickKicksNoMore()
+    public void SecondSwipeBeforeTheKickKicksNoMore()
     {
         Run("end Intro", "click A_Position", Shot, "wait 0.3", Shot, "wait 1");
         Assert.Equal(1, Count("SoccerPlayer plays Penalty Kick"));
@@ -140,7 +140,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_TapOf15PixelsDoesNotKick()
+    public void TapOf15PixelsDoesNotKick()
     {
         Run("end Intro", "click A_Position", "swipe 900 200 909 212", "wait 1");
         Assert.Equal(Vector3.zero, BallVelocity);
@@ -154,7 +154,7 @@ public class JobTests
     [InlineData("ShortLeft", "ShortLeft", "(0.00, 0.00, -100.00)")]
     [InlineData("Top", "Top", "(0.00, 70.00, 0.00)")]
     [InlineData("Low", "KickOut", "(0.00, 0.00, 0.01)")]
-    public void Job8_OnlyTheFirstDiveZoneMovesTheKeeper(string zone, string trigger, string velocity)
+    public void OnlyTheFirstDiveZoneMovesTheKeeper(string zone, string trigger, string velocity)
     {
         Kick();
         Run("enter " + zone, "enter LongRight", "enter LongLeft", "enter ShortRight", "enter ShortLeft", "enter Top", "enter Low");
@@ -163,7 +163,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_DiveEndMovesTheKeeperToWhereTheDiveLeftIt()
+    public void DiveEndMovesTheKeeperToWhereTheDiveLeftIt()
     {
         Kick();
         Run("enter LongRight");
@@ -175,7 +175,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_GoalShowsTheScorePanel()
+    public void GoalShowsTheScorePanel()
     {
         PlayerPrefs.SetString("player_name", "Ana");
         Kick();
@@ -195,7 +195,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_SecondOrLateGoalCountsNothing()
+    public void SecondOrLateGoalCountsNothing()
     {
         Kick();
         Run("enter Goal", "enter Goal", "wait 1");
@@ -206,7 +206,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_SaveAndMissPlayTheirSounds()
+    public void SaveAndMissPlayTheirSounds()
     {
         Kick();
         Run("enter Miss", "enter Miss", "hit KhungThanh");
@@ -219,7 +219,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_NoWinWithoutADive()
+    public void NoWinWithoutADive()
     {
         Kick();
         Run("hit GoalKeeperCollision");
@@ -227,7 +227,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_FailedShotIsCountedOnce()
+    public void FailedShotIsCountedOnce()
     {
         Kick();
         Run("wait 1");
@@ -240,7 +240,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_ShotClockExpires()
+    public void ShotClockExpires()
     {
         Run("end Intro", "click A_Position", "wait 9.5");
         Assert.False(UI.FailPanel.activeSelf);
@@ -254,7 +254,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_RetryReloadsTheLevelAndItsScriptsWork()
+    public void RetryReloadsTheLevelAndItsScriptsWork()
     {
         Kick();
         Run("enter Goal", Retry, "wait 1");
@@ -270,7 +270,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_AdShowsAtAdTime()
+    public void AdShowsAtAdTime()
     {
         Kick();
         Run("enter Miss");
@@ -284,7 +284,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_CountStaysWhileTheAdIsNotReady()
+    public void CountStaysWhileTheAdIsNotReady()
     {
         Kick();
         Run("enter Miss", "enter Goal", Retry, Shot, "wait 1", "enter Miss", "enter Goal");
@@ -295,7 +295,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_WallPlayersActOnTheirRandom()
+    public void WallPlayersActOnTheirRandom()
     {
         Run("end Intro", "click B1_Position", "click RandomAction");
         var triggers = All<player_controler>().OrderBy(p => p.random).Select(p => p.gameObject.GetComponent<Animator>().triggers.Single());
